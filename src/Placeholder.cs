@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; exists only as an empty type.
+/// </summary>
+internal class Placeholder {
+}
