@@ -254,7 +254,7 @@ namespace UnityEngine
 	// The engine's part of the loop, for the host: the levels it fills in code, and a clock of fixed frames.
 	public static class Engine
 	{
-		public const int step = 20;
+		const int step = 20;
 		public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static int time;
 		public static List<GameObject> objects = new List<GameObject>();
@@ -295,7 +295,7 @@ namespace UnityEngine
 
 		public static void Play(float seconds)
 		{
-			for (int end = time + (int)Math.Round(seconds * 1000); time < end; ) Frame();
+			for (int end = time + new WaitForSeconds(seconds).milliseconds; time < end; ) Frame();
 		}
 	}
 }
